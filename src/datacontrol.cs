@@ -28,7 +28,7 @@ public class DataControl : MonoBehaviour
 	public DataControl.Gamedata data;
 
 
-    public void save(bool isFlushPrefs)
+    public void save(bool isFlushPrefs = false)
     {
         SaveAndLoad.Save("MainData", data);
         if (isFlushPrefs) {
