@@ -366,7 +366,8 @@ namespace UnityEngine
 
         static float Degrees(double radians)
         {
-            double d = radians * 180 / Math.PI;
+            double d = Math.Round(radians * 180 / Math.PI, 4);
+            if (d == 0) d = 0;
             return (float)(d < 0 ? d + 360 : d);
         }
     }
