@@ -127,6 +127,7 @@ public class JobTests
         Assert.True(Play.Alpha("jpc_menu") > 0);
         Assert.Equal(1, Play.Count("red_light(Clone)"));
         Assert.Equal(1, Play.Count("JP_Red_Ball_2(Clone)"));
+        Assert.InRange(Play.Angle("challenge_base"), 120, 150);
         Play.Run("enter HitArea#0 JP_Red_Ball_1(Clone)", "enter HitArea#3 JP_Red_Ball_2(Clone)");
         Assert.Contains("sound: jp_win", Play.Output);
         Play.Run("wait 5");
@@ -139,6 +140,9 @@ public class JobTests
         Play.Challenge(new DataControl.Gamedata { ball_red = 3, sjp = 700 });
         Play.Run("enter HitArea#0 JP_Red_Ball_1(Clone)", "enter HitArea#1 JP_Red_Ball_2(Clone)");
         Assert.True(Play.Until(() => Play.Count("sjp_ball(Clone)") == 1, 15));
+        float wheel = Play.Angle("sjp_base");
+        Play.Run("wait 1");
+        Assert.NotEqual(wheel, Play.Angle("sjp_base"));
         Play.Run("enter sjp_hit#3 sjp_ball(Clone)");
         Assert.Equal("Payout : 700", Play.Text("PayoutDisp"));
         Assert.Equal("SuperJackpot : 500.0", Play.Text("SJPDisp"));

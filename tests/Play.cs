@@ -47,6 +47,7 @@ public static class Play
     public static int Count(string name) { return Engine.objects.Count(g => g.name == name); }
     public static int Lines(string start) { return Output.Split('\n').Count(l => l.StartsWith(start)); }
     public static Vector3 Position(string name) { return GameObject.Find(name).transform.position; }
+    public static float Angle(string name) { return GameObject.Find(name).transform.eulerAngles.z; }
 
     /// <summary>The symbol reel N came to rest on: the lower strip's place, 13 a symbol.</summary>
     public static int Symbol(int reel)
