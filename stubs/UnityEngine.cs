@@ -56,6 +56,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in copy.GetComponents<MonoBehaviour>())
             {
                 b.awoken = true;
+                b.started = false;
                 Send(b, "Awake");
             }
             return copy;
@@ -107,12 +108,8 @@ namespace UnityEngine
             for (int i = (int)Math.Round(seconds / frameTime); i > 0 && running; i--) Frame();
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            Step(owner, routine);
-        }
-
-        static void Step(MonoBehaviour owner, IEnumerator routine)
+        /// <summary>Runs a coroutine to its next yield; WaitForSeconds counts game time.</summary>
+        internal static void Step(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine.MoveNext())
                 routines.Add((owner, routine, clock + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
@@ -229,7 +226,7 @@ namespace UnityEngine
         public void StartCoroutine(string methodName)
         {
             MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
+            Engine.Step(this, (IEnumerator)m.Invoke(this, null));
         }
     }
 
