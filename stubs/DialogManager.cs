@@ -31,13 +31,12 @@ public class DialogManager
         Console.WriteLine("dialog: " + message + " [" + yes + "/" + no + "]");
     }
 
-    /// <summary>The player taps one of the dialog's labels; false when no dialog is open.</summary>
-    public bool Answer(string label)
+    /// <summary>The player taps one of the open dialog's labels; anything else is ignored.</summary>
+    public void Answer(string label)
     {
         Action<bool> callback = pending;
-        if (callback == null || (label != yes && label != no)) return false;
+        if (callback == null || (label != yes && label != no)) return;
         pending = null;
         callback(label == yes);
-        return true;
     }
 }
