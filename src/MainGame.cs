@@ -147,6 +147,9 @@ public class MainGame : MonoBehaviour {
                     }
                 }
             }
+
+            //回復した時間を記録 (再開時に二重に回復しないように)
+            dc.data.last_time = DateTime.Now.Ticks / 10000000;
         }
 
         //時間表示を開始
@@ -654,7 +657,7 @@ public class MainGame : MonoBehaviour {
                             }
 
                             //停止情報が送られていて＋予兆演出が終わっていたらリールを停止する
-                            if (slot_cooltime < 0 && number == slot_stopnum[i] && slot_isyochoend)
+                            if (slot_cooltime < 0 && number == slot_stopnum[i] && slot_isyochoend && i == slot_stoppoint)
                             {
                                 //現在の数字にリールの位置を一旦強制移動
                                 reel[i, j].rectTransform.transform.localPosition =
@@ -1599,6 +1602,7 @@ public class MainGame : MonoBehaviour {
                 //時間回復フェイズ
                 //残り時間を減らしていく
                 dc.data.next_time -= DateTime.Now.Ticks / 10000000 - dc.data.last_time;
+                dc.data.last_time = DateTime.Now.Ticks / 10000000;
 
                 //300枚以上は制御を行わない
                 if (dc.data.coin >= 300)

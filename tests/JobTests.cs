@@ -189,6 +189,9 @@ public class JobTests
         Program.Start();
         Assert.Equal("Coin : 299", Play.Text("CoinDisp"));
         Assert.Equal("SuperJackpot : 500.2", Play.Text("SJPDisp"));
+        // Another program's data under MainData is refused before its type is built.
+        SaveAndLoad.Save("MainData", new List<int>());
+        Assert.Throws<System.Runtime.Serialization.SerializationException>(() => SaveAndLoad.Load<DataControl.Gamedata>("MainData"));
     }
 
     [Fact]

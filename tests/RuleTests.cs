@@ -37,6 +37,8 @@ public class RuleTests
         Play.Start(new DataControl.Gamedata { coin = 290, next_time = 10, last_time = Play.Now - 400 });
         Assert.Equal("Coin : 293", Play.Text("CoinDisp"));
         Assert.Matches(@"^   \(2:[23]\d\)$", Play.Text("TimeDisp"));
+        Play.Run("platform Android", "resume");
+        Assert.Equal("Coin : 293", Play.Text("CoinDisp"));
 
         Play.Start(new DataControl.Gamedata { coin = 300, last_time = Play.Now - 1000 });
         Assert.Equal("Coin : 300", Play.Text("CoinDisp"));
@@ -48,6 +50,8 @@ public class RuleTests
         Assert.Equal("Coin : 290", Play.Text("CoinDisp"));
         Play.Run("platform Android", "pause");
         Play.Data.last_time -= 400;
+        Play.Run("resume");
+        Assert.Equal("Coin : 292", Play.Text("CoinDisp"));
         Play.Run("resume");
         Assert.Equal("Coin : 292", Play.Text("CoinDisp"));
         Assert.Matches(@"^   \(\d:\d\d\)$", Play.Text("TimeDisp"));
@@ -148,7 +152,20 @@ public class RuleTests
         Play.Start();
         Play.Run("button start");
         Play.Draw(1);
-        Play.Run("wait 20");
+        // Each reel stops as it comes to its own symbol: no frame takes one down more than a symbol
+        // (13) and a frame's turn (2).
+        float Y(int r) => Play.Position("reel" + r + "-1").y;
+        float[] y = { Y(1), Y(2), Y(3) }, fall = new float[3];
+        for (int k = 0; k < 20 * 60; k++)
+        {
+            Engine.Frame();
+            for (int r = 0; r < 3; r++)
+            {
+                fall[r] = System.Math.Max(fall[r], y[r] - Y(r + 1));
+                y[r] = Y(r + 1);
+            }
+        }
+        Assert.All(fall, f => Assert.InRange(f, 0, 13 + 2));
         Assert.NotEqual(Play.Symbol(1), Play.Symbol(2));
         Assert.Equal("Payout : 0", Play.Text("PayoutDisp"));
         Assert.DoesNotContain("sound: slot_hit", Play.Output);
