@@ -9,7 +9,6 @@ using UnityEngine;
 public class BgmManager
 {
     static BgmManager instance;
-    readonly AudioSource source = new AudioSource();
 
     public static BgmManager Instance
     {
@@ -20,10 +19,9 @@ public class BgmManager
         }
     }
 
-    /// <summary>Switches its one looping source to the clip of that name.</summary>
+    /// <summary>Switches the music to the clip of that name.</summary>
     public void Play(string name)
     {
-        source.clip = new AudioClip { name = name };
         if (AudioListener.volume > 0) Console.WriteLine("bgm: " + name);
     }
 }

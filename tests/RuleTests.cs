@@ -161,8 +161,9 @@ public class RuleTests
             Engine.Frame();
             for (int r = 0; r < 3; r++)
             {
-                fall[r] = System.Math.Max(fall[r], y[r] - Y(r + 1));
-                y[r] = Y(r + 1);
+                float now = Y(r + 1);
+                fall[r] = System.Math.Max(fall[r], y[r] - now);
+                y[r] = now;
             }
         }
         Assert.All(fall, f => Assert.InRange(f, 0, 13 + 2));
