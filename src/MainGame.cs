@@ -233,7 +233,7 @@ public class MainGame : MonoBehaviour {
             while (dc.data.coin < 300 && dc.data.next_time <= 0)
             {
                 //回復時間処理
-                dc.data.next_time += 180;
+                dc.data.next_time += addtime;
 
                 //もしかしたら300枚以上になっているかも知れないのでチェックかけてからcoin追加
                 coin_add();
