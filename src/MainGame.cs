@@ -119,7 +119,7 @@ public class MainGame : MonoBehaviour {
         long time = dc.data.last_time;
 
         //前終了時の時間と現在の時間を比較
-        if (time < DateTime.Now.Ticks / 10000000)
+        if (time < DateTime.Now.Ticks / TimeSpan.TicksPerSecond)
         {
             //300枚以上は時間回復無しでOK
             if (dc.data.coin >= 300)
@@ -130,7 +130,7 @@ public class MainGame : MonoBehaviour {
             else
             {
                 //オフラインの時間を計算
-                dc.data.next_time -= DateTime.Now.Ticks / 10000000 - dc.data.last_time;
+                dc.data.next_time -= DateTime.Now.Ticks / TimeSpan.TicksPerSecond - dc.data.last_time;
 
                 //300枚以上、回復時間以上になるまで時間回復を行う
                 while(dc.data.coin < 300 && dc.data.next_time < 0)
@@ -149,7 +149,7 @@ public class MainGame : MonoBehaviour {
             }
 
             //回復した時間を記録 (再開時に二重に回復しないように)
-            dc.data.last_time = DateTime.Now.Ticks / 10000000;
+            dc.data.last_time = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         }
 
         //時間表示を開始
@@ -1557,9 +1557,9 @@ public class MainGame : MonoBehaviour {
     void OnApplicationQuit()
     {
 
-        if(dc.data.last_time < DateTime.Now.Ticks / 10000000)
+        if(dc.data.last_time < DateTime.Now.Ticks / TimeSpan.TicksPerSecond)
         {
-            dc.data.last_time = DateTime.Now.Ticks / 10000000;
+            dc.data.last_time = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         }
 
         //ゲームを終了するときにセーブを行う
@@ -1569,9 +1569,9 @@ public class MainGame : MonoBehaviour {
     //ゲームが終了するときにセーブするメソッド
     void OnDestroy()
     {
-        if (dc.data.last_time < DateTime.Now.Ticks / 10000000)
+        if (dc.data.last_time < DateTime.Now.Ticks / TimeSpan.TicksPerSecond)
         {
-            dc.data.last_time = DateTime.Now.Ticks / 10000000;
+            dc.data.last_time = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         }
         dc.save();
     }
@@ -1584,9 +1584,9 @@ public class MainGame : MonoBehaviour {
         {
 
 
-            if (dc.data.last_time < DateTime.Now.Ticks / 10000000)
+            if (dc.data.last_time < DateTime.Now.Ticks / TimeSpan.TicksPerSecond)
             {
-                dc.data.last_time = DateTime.Now.Ticks / 10000000;
+                dc.data.last_time = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
             }
             
             //一時停止もセーブ
@@ -1597,12 +1597,12 @@ public class MainGame : MonoBehaviour {
         else if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
             //一時停止処理の前の時間と今の時間を比較
-            if (dc.data.last_time < DateTime.Now.Ticks / 10000000)
+            if (dc.data.last_time < DateTime.Now.Ticks / TimeSpan.TicksPerSecond)
             {
                 //時間回復フェイズ
                 //残り時間を減らしていく
-                dc.data.next_time -= DateTime.Now.Ticks / 10000000 - dc.data.last_time;
-                dc.data.last_time = DateTime.Now.Ticks / 10000000;
+                dc.data.next_time -= DateTime.Now.Ticks / TimeSpan.TicksPerSecond - dc.data.last_time;
+                dc.data.last_time = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 
                 //300枚以上は制御を行わない
                 if (dc.data.coin >= 300)
