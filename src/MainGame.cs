@@ -550,7 +550,7 @@ public class MainGame : MonoBehaviour {
                 tmpPos.z = -5.68f;
                 Vector3 worldPos = Camera.main.ScreenToWorldPoint(tmpPos);
 
-                GameObject coin_1 = Instantiate(coin) as GameObject;
+                GameObject coin_1 = Instantiate(coin);
                 Vector3 pos = coin_1.transform.position;
                 if(worldPos.x > 0.600f)
                 {
@@ -605,7 +605,7 @@ public class MainGame : MonoBehaviour {
                     }
 
                     //実際にコインを作成する
-                    GameObject coin_1 = Instantiate(coin_drop) as GameObject;
+                    GameObject coin_1 = Instantiate(coin_drop);
                     coin_1.name = "coin 1(Clone)";
                 }
             }
@@ -824,7 +824,7 @@ public class MainGame : MonoBehaviour {
                         if (slot_hitnum == 3 && !slot_iskakuhen)
                         {
                             slot_iskakuhen = true;
-                            kakuhen_made = Instantiate(kakuhen) as GameObject;
+                            kakuhen_made = Instantiate(kakuhen);
                         }
 
                         //確変終了

@@ -37,7 +37,7 @@ public class catmove : MonoBehaviour
 			}
 			// Progress is linear: at 0.4 s the image is halfway along and its alpha is 0.5.
 			thisimage.rectTransform.transform.localPosition = new Vector3 (start_x + (end_x - start_x) * now_time / end_time, start_y + (end_y - start_y) * now_time / end_time, thisimage.rectTransform.transform.localPosition.z);
-			thisimage.color = new Color ( thisimage.color.r, thisimage.color.g, thisimage.color.b, (float)1 * now_time / end_time);
+			thisimage.color = new Color ( thisimage.color.r, thisimage.color.g, thisimage.color.b, now_time / end_time);
 		}
 
 		if (mode == 2) {
@@ -45,7 +45,7 @@ public class catmove : MonoBehaviour
 			if (now_time > end_time) {
 				now_time = end_time;
 			}
-			thisimage.color = new Color ( thisimage.color.r, thisimage.color.g, thisimage.color.b, (float)1 - now_time / end_time);
+			thisimage.color = new Color ( thisimage.color.r, thisimage.color.g, thisimage.color.b, 1 - now_time / end_time);
 		}
 	}
 

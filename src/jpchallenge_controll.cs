@@ -64,16 +64,16 @@ public class jpchallenge_controll : MonoBehaviour
         GameObject.Find("challenge_core").transform.localRotation = Quaternion.Euler(325.4799f, 176.3688f, 357.0153f);
         if (mode == 0)
         {
-            made_red_light = Instantiate(red_light) as GameObject;
+            made_red_light = Instantiate(red_light);
             // Parenting to the core makes the lights turn with it, and the random rotation applied
             // afterward also moves them.
             made_red_light.transform.parent = GameObject.Find("challenge_core").transform;
         }
         if(mode == 1)
         {
-            made_blue_light_1 = Instantiate(blue_light_1) as GameObject;
+            made_blue_light_1 = Instantiate(blue_light_1);
             made_blue_light_1.transform.parent = GameObject.Find("challenge_core").transform;
-            made_blue_light_2 = Instantiate(blue_light_2) as GameObject;
+            made_blue_light_2 = Instantiate(blue_light_2);
             made_blue_light_2.transform.parent = GameObject.Find("challenge_core").transform;
         }
         // Random.Range with integers excludes the maximum, so the offset is 0 to 359 degrees.
@@ -86,15 +86,15 @@ public class jpchallenge_controll : MonoBehaviour
     {
         if (mode == 0)
         {
-            made_ball_1 = Instantiate(JP_Red_Ball_1) as GameObject;
-            made_ball_2 = Instantiate(JP_Red_Ball_2) as GameObject;
+            made_ball_1 = Instantiate(JP_Red_Ball_1);
+            made_ball_2 = Instantiate(JP_Red_Ball_2);
         }
         if (mode == 1)
         {
-            made_ball_1 = Instantiate(JP_Blue_Ball_1) as GameObject;
-            made_ball_2 = Instantiate(JP_Blue_Ball_2) as GameObject;
-			made_ball_3 = Instantiate(JP_Blue_Ball_3) as GameObject;
-            made_ball_4 = Instantiate(JP_Blue_Ball_4) as GameObject;
+            made_ball_1 = Instantiate(JP_Blue_Ball_1);
+            made_ball_2 = Instantiate(JP_Blue_Ball_2);
+			made_ball_3 = Instantiate(JP_Blue_Ball_3);
+            made_ball_4 = Instantiate(JP_Blue_Ball_4);
         }
     }
 
