@@ -46,7 +46,7 @@ public class ball_push : MonoBehaviour
             start_rotation = start_rotation + Time.deltaTime * 0.1f * Random.Range(70, 131) / 100;
             transform.RotateAround(transform.position, transform.forward, start_rotation * Time.deltaTime);
 
-            base.GetComponent<Rigidbody>().AddForce(Vector3.Normalize(transform.position - targetPos) * start_repulsion);
+            GetComponent<Rigidbody>().AddForce(Vector3.Normalize(transform.position - targetPos) * start_repulsion);
             // The push weakens by about 0.07 per second; once it passes zero, the force points
             // toward the core.
             start_repulsion = start_repulsion - Time.deltaTime * 0.07f * Random.Range(70, 131) / 100;
@@ -58,7 +58,7 @@ public class ball_push : MonoBehaviour
         if (c.gameObject.name == "HitArea")
         {
             Debug.Log("Goal!");
-            base.GetComponent<Rigidbody>().velocity = Vector3.zero;
+            GetComponent<Rigidbody>().velocity = Vector3.zero;
         }
 
         if (c.gameObject.name == "challenge_core")
@@ -71,11 +71,11 @@ public class ball_push : MonoBehaviour
 
         if (c.gameObject.name == "HitArea")
         {
-            base.GetComponent<Rigidbody>().velocity = Vector3.zero;
+            GetComponent<Rigidbody>().velocity = Vector3.zero;
         }
         if (c.gameObject.name == "challenge_core")
         {
-            base.GetComponent<Rigidbody>().velocity = Vector3.zero;
+            GetComponent<Rigidbody>().velocity = Vector3.zero;
         }
     }
 }
