@@ -80,10 +80,10 @@ public class MainGame : MonoBehaviour {
         //カメラの情報を取得
         maincamera = GameObject.Find("Main Camera").GetComponent<Camera>();
 
-        AudioSource[] sqes = this.GetComponents<AudioSource>();
+        AudioSource[] audio = GetComponents<AudioSource>();
 
         //演出に使うサウンドを登録
-        audioSource1 = sqes[0];
+        audioSource1 = audio[0];
         audioSource1.clip = audioClip1;
 
         //データコントールの情報を取得
