@@ -16,7 +16,7 @@ public static class Play
     static StringWriter output = new StringWriter();
 
     public static string Output { get { return output.ToString(); } }
-    public static long Now { get { return DateTime.Now.Ticks / 10000000; } }
+    public static long Now { get { return DateTime.Now.Ticks / TimeSpan.TicksPerSecond; } }
     public static MainGame Game { get { return GameObject.Find("MainGame").GetComponent<MainGame>(); } }
     public static DataControl.Gamedata Data { get { return GameObject.Find("DataManager").GetComponent<DataControl>().data; } }
 
